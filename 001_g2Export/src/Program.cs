@@ -25,7 +25,7 @@ namespace g2Export
 
             // The server is checked before sending credentials; any non-success status stops the
             // export with an exception.
-            if (sa.NoOp().Status != Status.Success)
+            if (sa.NoOp().Status != Status.GR_STAT_SUCCESS)
                 throw new Exception("No-op failed!");
 
             var token = sa.LogOn(user, pass).AuthToken;

@@ -6,7 +6,7 @@ namespace VeldeRix.Gallery2.Protocol
     /// <summary>
     /// Image Properties Response.
     /// </summary>
-    public class ImagePropertiesResponse : G2Response
+    public partial class ImagePropertiesResponse : G2Response
     {
         /// <summary>
         /// Instantiates the Image Properties Response Object.

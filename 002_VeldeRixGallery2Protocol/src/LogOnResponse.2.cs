@@ -3,7 +3,7 @@ namespace VeldeRix.Gallery2.Protocol
     /// <summary>
     /// Log On Response.
     /// </summary>
-    public class LogOnResponse : G2Response
+    public partial class LogOnResponse : G2Response
     {
         /// <summary>
         /// Container Result.
