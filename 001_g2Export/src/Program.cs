@@ -32,10 +32,8 @@ namespace g2Export
             var albums = sa.FetchAlbumsPrune(token).Albums;
             foreach (var album in albums)
             {
-                // folder is joined by plain concatenation, so it must end with a path separator or
-                // the album name is glued onto the last folder name; an empty album title gives
-                // the export folder itself.
-                string directory = folder + toFileName(album.Title);
+                // An empty album title gives the export folder itself.
+                string directory = System.IO.Path.Combine(folder, toFileName(album.Title));
                 if (!System.IO.Directory.Exists(directory))
                     System.IO.Directory.CreateDirectory(directory);
 
@@ -43,7 +41,7 @@ namespace g2Export
                 foreach (var image in images)
                 {
                     write(ConsoleColor.Gray, string.Format("Starting download of {0} \\ {1}", album.Name, image.Title));
-                    sa.DownloadRawImage(image, string.Format("{0}\\{1}", directory, toFileName(image.Title)));
+                    sa.DownloadRawImage(image, System.IO.Path.Combine(directory, toFileName(image.Title)));
                     write(ConsoleColor.DarkCyan, string.Format("Download complete for {0} \\ {1}", album.Name, image.Title));
                 }
             }

@@ -3,6 +3,7 @@ namespace VeldeRix.Gallery2.Protocol
     using System;
     using System.Collections.Generic;
     using System.Globalization;
+    using System.Net;
 
     /// <summary>
     /// Commands.
@@ -91,7 +92,7 @@ namespace VeldeRix.Gallery2.Protocol
             string result = string.Empty;
             foreach (KeyValuePair<string, string> command in commands)
             {
-                result += string.Format(CultureInfo.CurrentCulture, "&g2_form[{0}]={1}", command.Key, command.Value);
+                result += string.Format(CultureInfo.CurrentCulture, "&g2_form[{0}]={1}", command.Key, WebUtility.UrlEncode(command.Value));
             }
 
             return result;
