@@ -12,6 +12,11 @@ namespace Tests
             string[] files = { "Holiday/beach.jpg", "Holiday/sun set.jpg", "Home/cat.png", "Home/dog.gif" };
             using (var gallery = new StandIn(files))
             {
+                // A title holding '/', which no file name can hold, is exported with '_' in its place.
+                var actions = new Actions(gallery.Url);
+                string token = actions.LogOn(StandIn.User, StandIn.Password).AuthToken;
+                string upload = Path.Combine(gallery.Folder, files[0]);
+                actions.AddItemUpload(token, actions.FetchAlbums(token).Albums[0].Name, upload, string.Empty, "sea/sky.jpg", false, null);
                 string export = Path.Combine(gallery.Folder, "export");
                 System.Console.SetIn(new StringReader(string.Join("\n", gallery.Url, export, StandIn.User, StandIn.Password) + "\n"));
 
@@ -21,6 +26,8 @@ namespace Tests
                 {
                     Assert.Equal(File.ReadAllBytes(Path.Combine(gallery.Folder, file)), File.ReadAllBytes(Path.Combine(export, file)));
                 }
+
+                Assert.Equal(File.ReadAllBytes(upload), File.ReadAllBytes(Path.Combine(export, "Holiday/sea_sky.jpg")));
             }
         }
 

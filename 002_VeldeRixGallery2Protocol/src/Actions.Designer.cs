@@ -284,7 +284,7 @@ namespace VeldeRix.Gallery2.Protocol
                 }
             }
 
-            return new AddItemResponse(this.request.Execute(Commands.AddItemUrl, commands, authToken));
+            return new AddItemResponse(this.request.Execute(Commands.AddItemUpload, commands, authToken));
         }
     }
 }

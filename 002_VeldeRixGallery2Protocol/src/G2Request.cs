@@ -6,6 +6,7 @@ namespace VeldeRix.Gallery2.Protocol
     using System.IO;
     using System.Linq;
     using System.Net;
+    using System.Net.Http;
     using System.Text;
 
     /// <summary>
@@ -76,6 +77,7 @@ namespace VeldeRix.Gallery2.Protocol
 
             // main parameters
             var postData = new Dictionary<string, string>();
+            string uploadFile = null;
             // protocol_version is added to every command, whatever the switch adds next.
             postData.Add("protocol_version", this._protocolVersion);
 
@@ -167,12 +169,11 @@ namespace VeldeRix.Gallery2.Protocol
                     }
                     break;
 
-                // The same form fields as AddItemUrl are posted; userfile travels as a plain form
-                // value in a URL-encoded body.
+                // The same form fields as AddItemUrl are posted, but the file itself is uploaded.
                 case Commands.AddItemUpload:
                     postData.Add("cmd", "add-item");
                     postData.Add("set_albumName", values["Album Name"]);
-                    postData.Add("userfile", values["User file"]);
+                    uploadFile = values["User file"];
                     postData.Add("caption", values["Caption"]);
                     postData.Add("force_filename", values["Force Filename"]);
                     postData.Add("auto_rotate", values["Auto Rotate"]);
@@ -198,6 +199,21 @@ namespace VeldeRix.Gallery2.Protocol
             // Any leading '?' or '&' is stripped so the body starts with the first key.
             var postBody = Common.ToPostString(postData).TrimStart('?', '&');
             var postBytes = Encoding.UTF8.GetBytes(postBody);
+
+            if (uploadFile != null)
+            {
+                // An upload goes as multipart/form-data: the fields, then the file in g2_userfile.
+                var multipart = new MultipartFormDataContent();
+                foreach (var field in postData)
+                {
+                    multipart.Add(new StringContent(field.Value ?? string.Empty), "g2_form[" + field.Key + "]");
+                }
+
+                multipart.Add(new StringContent(Path.GetFileName(uploadFile)), "g2_userfile_name");
+                multipart.Add(new ByteArrayContent(File.ReadAllBytes(uploadFile)), "g2_userfile", Path.GetFileName(uploadFile));
+                req.ContentType = multipart.Headers.ContentType.ToString();
+                postBytes = multipart.ReadAsByteArrayAsync().Result;
+            }
 
             // The length must be the UTF-8 byte count, not the character count: "é" is 1 character
             // but 2 bytes.

@@ -8,6 +8,7 @@ namespace Gallery2Server
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using System.Net.Http;
     using System.Text.RegularExpressions;
     using System.Threading;
     using System.Threading.Tasks;
@@ -20,6 +21,7 @@ namespace Gallery2Server
     /// </summary>
     public class Server
     {
+        private static readonly HttpClient Web = new HttpClient();
         private readonly ConcurrentDictionary<int, Album> albums = new ConcurrentDictionary<int, Album>();
         private readonly ConcurrentDictionary<int, Item> images = new ConcurrentDictionary<int, Item>();
 
@@ -85,7 +87,7 @@ namespace Gallery2Server
             var download = Regex.Match(request.Path.Value, @"/d/(\d+)-\d+/");
             if (HttpMethods.IsPost(request.Method) && request.Path.Value.EndsWith("/main.php"))
             {
-                var reply = this.Answer(await request.ReadFormAsync(), context);
+                var reply = await this.Answer(await request.ReadFormAsync(), context);
                 context.Response.ContentType = "text/plain; charset=utf-8";
                 await context.Response.WriteAsync("#__GR2PROTO__\n" + string.Concat(reply.Select(line => line + "\n")));
             }
@@ -99,9 +101,10 @@ namespace Gallery2Server
             }
         }
 
-        private List<string> Answer(IFormCollection form, HttpContext context)
+        private async Task<List<string>> Answer(IFormCollection form, HttpContext context)
         {
             string Field(string name) => form["g2_form[" + name + "]"].ToString();
+            int Number(string name) => int.TryParse(Field(name), out int value) ? value : 0;
             var reply = new List<string>();
             switch (Field("cmd"))
             {
@@ -128,7 +131,8 @@ namespace Gallery2Server
                 return Status(reply, 202, "Login missing");
             }
 
-            int.TryParse(Field("set_albumName"), out int albumId);
+            int albumId = Number("set_albumName");
+            this.albums.TryGetValue(albumId, out var found);
             int n = 0;
             switch (Field("cmd"))
             {
@@ -148,7 +152,7 @@ namespace Gallery2Server
 
                 case "fetch-album-images":
                     var list = this.images.Values.Where(i => i.Album == albumId).OrderBy(i => i.Id);
-                    int.TryParse(Field("limit"), out int limit);
+                    int limit = Number("limit");
                     foreach (var image in limit > 0 ? list.Take(limit) : list)
                     {
                         Describe(reply, image, "." + ++n);
@@ -156,6 +160,87 @@ namespace Gallery2Server
 
                     reply.Add("image_count=" + n);
                     return Status(reply, 0, "Fetch-album-images successful.");
+
+                case "album-properties":
+                    if (found == null)
+                    {
+                        return Status(reply, 405, "No view permission");
+                    }
+
+                    reply.Add("auto_resize=" + found.AutoResize);
+                    reply.Add("max_size=" + found.MaxSize);
+                    reply.Add("add_to_beginning=" + found.AddToBeginning);
+                    reply.Add("extrafields=" + found.ExtraFields);
+                    return Status(reply, 0, "Album-properties successful.");
+
+                case "new-album":
+                    if (found == null && albumId != 0)
+                    {
+                        return Status(reply, 502, "Create album failed");
+                    }
+
+                    var created = this.AddAlbum(Field("newAlbumTitle"), albumId);
+                    created.Description = Field("newAlbumDesc");
+                    reply.Add("album_name=" + created.Id);
+                    return Status(reply, 0, "New-album successful.");
+
+                case "move-album":
+                    int destination = Number("set_destalbumName");
+                    if (found == null || (destination != 0 && !this.albums.ContainsKey(destination)))
+                    {
+                        return Status(reply, 503, "Move album failed");
+                    }
+
+                    found.Parent = destination;
+                    return Status(reply, 0, "Move-album successful.");
+
+                case "increment-view-count":
+                    if (!this.images.TryGetValue(Number("itemId"), out var viewed))
+                    {
+                        return Status(reply, 405, "No view permission");
+                    }
+
+                    Interlocked.Increment(ref viewed.Clicks);
+                    return Status(reply, 0, "Increment-view-count successful.");
+
+                case "image-properties":
+                    if (!this.images.TryGetValue(Number("id"), out var item))
+                    {
+                        return Status(reply, 405, "No view permission");
+                    }
+
+                    Describe(reply, item, string.Empty);
+                    return Status(reply, 0, "Image-properties successful.");
+
+                case "add-item":
+                    // The file comes uploaded as g2_userfile, or as a URL in userfile to fetch.
+                    var upload = form.Files["g2_userfile"];
+                    byte[] bytes;
+                    string name;
+                    if (found == null)
+                    {
+                        return Status(reply, 401, "No add permission");
+                    }
+                    else if (upload != null)
+                    {
+                        var stream = new MemoryStream();
+                        await upload.CopyToAsync(stream);
+                        bytes = stream.ToArray();
+                        name = upload.FileName;
+                    }
+                    else if (Uri.TryCreate(Field("userfile"), UriKind.Absolute, out var url) && !url.IsFile)
+                    {
+                        bytes = await Web.GetByteArrayAsync(url);
+                        name = Uri.UnescapeDataString(Path.GetFileName(url.AbsolutePath));
+                    }
+                    else
+                    {
+                        return Status(reply, 402, "No filename");
+                    }
+
+                    string title = Field("force_filename");
+                    reply.Add("item_name=" + this.AddImage(albumId, title.Length > 0 ? title : name, Field("caption"), bytes).Id);
+                    return Status(reply, 0, "Add-item successful.");
 
                 default:
                     return Status(reply, 301, "Unknown command");
@@ -186,6 +271,11 @@ namespace Gallery2Server
             public int Id;
             public string Title;
             public int Parent;
+            public string Description;
+            public string AutoResize = "0";
+            public string MaxSize = "0";
+            public string AddToBeginning = "no";
+            public string ExtraFields = "Summary,Description";
         }
 
         private class Item
