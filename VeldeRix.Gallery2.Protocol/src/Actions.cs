@@ -14,7 +14,7 @@ namespace VeldeRix.Gallery2.Protocol
         private G2Request request = new G2Request();
 
         /// <summary>
-        /// Initializes a new instance of the Action class.
+        /// Initializes a new instance of the Actions class.
         /// </summary>
         public Actions(string host)
         {

@@ -103,7 +103,7 @@ namespace VeldeRix.Gallery2.Protocol
         /// </summary>
         public static string ToG2Value(this bool value)
         {
-            if (value == true)
+            if (value)
             {
                 return "yes";
             }

@@ -228,7 +228,7 @@ namespace VeldeRix.Gallery2.Protocol
 
             var results = new Collection<string>();
             // A non-success HTTP status surfaces here as a WebException, not as reply lines.
-            var resp = (HttpWebResponse)req.GetResponse();
+            var resp = req.GetResponse();
             using (var reader = new StreamReader(resp.GetResponseStream()))
             {
                 // Every line is kept, blank ones included. An empty body gives an empty

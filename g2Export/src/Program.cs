@@ -21,15 +21,15 @@ namespace g2Export
             write(ConsoleColor.Blue, "Password:");
             string pass = Console.ReadLine();
 
-            var sa = new Actions(server);
+            var actions = new Actions(server);
 
             // The server is checked before sending credentials; any non-success status stops the
             // export with an exception.
-            if (sa.NoOp().Status != Status.GR_STAT_SUCCESS)
+            if (actions.NoOp().Status != Status.GR_STAT_SUCCESS)
                 throw new Exception("No-op failed!");
 
-            var token = sa.LogOn(user, pass).AuthToken;
-            var albums = sa.FetchAlbumsPrune(token).Albums;
+            var token = actions.LogOn(user, pass).AuthToken;
+            var albums = actions.FetchAlbumsPrune(token).Albums;
             foreach (var album in albums)
             {
                 // An empty album title gives the export folder itself.
@@ -37,11 +37,11 @@ namespace g2Export
                 if (!System.IO.Directory.Exists(directory))
                     System.IO.Directory.CreateDirectory(directory);
 
-                var images = sa.FetchImages(token, album.Name).Images;
+                var images = actions.FetchImages(token, album.Name).Images;
                 foreach (var image in images)
                 {
                     write(ConsoleColor.Gray, string.Format("Starting download of {0} \\ {1}", album.Name, image.Title));
-                    sa.DownloadRawImage(image, System.IO.Path.Combine(directory, toFileName(image.Title)));
+                    actions.DownloadRawImage(image, System.IO.Path.Combine(directory, toFileName(image.Title)));
                     write(ConsoleColor.DarkCyan, string.Format("Download complete for {0} \\ {1}", album.Name, image.Title));
                 }
             }
